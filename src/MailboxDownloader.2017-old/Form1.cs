@@ -587,6 +587,8 @@ namespace MailboxDownloader
                         break;
                 }
             
+                WriteRecord(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix + "\\Downloaded.txt");
+
                 // Freemium Console Output
                 toolStripStatusLabel1.Text = "Downloads have been finished.";
 
@@ -787,7 +789,7 @@ namespace MailboxDownloader
 
                     // Verify License if this is a valid registration
                     string pattern = @"\w\w\w\w\d\-\w\w\w\w\d\-[0-9a-zA-F]\-[0-9a-zA-F]\-\w\w\w\w\d";
-                    string pattern2 = @"\w\w\w\w\d\-\w\w\w\w\d\-[0-9a-zA-F]\-[0-9a-zA-F]\-\w\w\w\w\d\_[0-1]\-\d\d\d\d\d\-\d\d\d\d\d";
+                    string pattern2 = @"\w\w\w\w\d\-\w\w\w\w\d\-[0-9a-zA-F]\-[0-9a-zA-F]\-\w\w\w\w\d_[0-1]\-\d\d\d\d\d\-\d\d\d\d\d";
                     
                     Match match = Regex.Match(LicenseKey, pattern);
                     Match match2 = Regex.Match(LicenseKey, pattern2);
