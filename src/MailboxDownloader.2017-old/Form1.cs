@@ -323,6 +323,7 @@ namespace MailboxDownloader
             Thread.Sleep(250);
 
             StringRegistry.Prefix = txtUsername.Text;
+            StringRegistry.Tags = new List<string>(); // The Record of This User Only (Read Below if It Exists)
 
             if (!Directory.Exists(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix))
                 Directory.CreateDirectory(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix);

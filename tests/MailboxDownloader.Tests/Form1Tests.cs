@@ -253,6 +253,11 @@ namespace MailboxDownloader.Tests
 
             Assert.Equal(new[] { true, false, true }, Rows.Select(m => m.Downloaded));
             Assert.Equal(new[] { uids[0], uids[2] }, File.ReadAllLines(Settings.Default.SavePath + "\\alice\\Downloaded.txt").OrderBy(u => u));
+
+            Find<TextBox>("txtUsername").Text = "bob"; // a new user starts with an empty record
+            Find<Button>("btnSearch").PerformClick();
+
+            Assert.Empty(File.ReadAllLines(Settings.Default.SavePath + "\\bob\\Downloaded.txt"));
         }
 
         [Fact]
