@@ -30,7 +30,7 @@ namespace MailboxDownloader
         #region Form1 Controls
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.GroupBox tabcBoxGrid;
+        private System.Windows.Forms.GroupBox grpMailbox;
         private System.Windows.Forms.Label lblPassword;
         private System.Windows.Forms.Label lblUsername;
         private System.Windows.Forms.Label lblPort;
@@ -38,7 +38,7 @@ namespace MailboxDownloader
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.TextBox txtUsername;
         private System.Windows.Forms.TextBox txtPort;
-        private System.Windows.Forms.TextBox txtFolder;
+        private System.Windows.Forms.TextBox txtServer;
         private System.Windows.Forms.ComboBox cboImap;
         private System.Windows.Forms.Label lblImap;
         private System.Windows.Forms.GroupBox groupBox1;
@@ -58,7 +58,7 @@ namespace MailboxDownloader
         private System.Windows.Forms.Button btnDownload;
         private System.Windows.Forms.CheckBox chkSsl;
         private System.Windows.Forms.LinkLabel lnkOngoing;
-        private System.Windows.Forms.Button registerToolStripMenuItem;
+        private System.Windows.Forms.Button btnRegister;
 
         #endregion
 
@@ -200,8 +200,8 @@ namespace MailboxDownloader
             {
                 buyer = Properties.Settings.Default.LicenseName;
 
-                registerToolStripMenuItem.Text = "Registered Version";
-                registerToolStripMenuItem.Enabled = false;
+                btnRegister.Text = "Registered Version";
+                btnRegister.Enabled = false;
             }
             
             this.Text = String.Format("{0} {1} ({2})",
@@ -231,7 +231,7 @@ namespace MailboxDownloader
         /// <summary>
         /// Form Menu - Settings
         /// </summary>
-        private void settingsToolStripMenuItem_Click(object sender, EventArgs e)
+        private void btnSettings_Click(object sender, EventArgs e)
         {
             SettingsForm sf = new SettingsForm();
             sf.ShowDialog();
@@ -241,7 +241,7 @@ namespace MailboxDownloader
         /// <summary>
         /// Search Button Click Event
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSearch_Click(object sender, EventArgs e)
         {
             toolStripStatusLabel1.Text = "Verifying inputs... Please wait.";
             
@@ -258,10 +258,10 @@ namespace MailboxDownloader
                 return;
             }
 
-            if(txtFolder.Text.Trim() == "")
+            if(txtServer.Text.Trim() == "")
             {
                 MessageBox.Show("Please specify a correct Mail Folder to search in (e.g. Inbox)!", "Search Error!", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                txtFolder.Focus();
+                txtServer.Focus();
 
                 toolStripStatusLabel1.Text = "Idle...";
                 Application.DoEvents();
@@ -354,7 +354,7 @@ namespace MailboxDownloader
             messages.Clear();
             downloaded.Clear();
 
-            tabcBoxGrid.Enabled = false;
+            grpMailbox.Enabled = false;
             groupBox1.Enabled = false;
 
             if(cboImap.Text == "Yahoo Mail (use for Yahoo Mail and Outlook.com)") // Not Supported
@@ -369,7 +369,7 @@ namespace MailboxDownloader
                 Application.DoEvents();
                 Thread.Sleep(200);
                 
-                if (MailService.Connect(txtFolder.Text, Convert.ToInt16(txtPort.Text), chkSsl.Checked))
+                if (MailService.Connect(txtServer.Text, Convert.ToInt16(txtPort.Text), chkSsl.Checked))
                 {
                     toolStripStatusLabel1.Text = "Connection successfully established.";
 
@@ -475,7 +475,7 @@ namespace MailboxDownloader
 
             WriteRecord(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix + "\\Downloaded.txt");
 
-            tabcBoxGrid.Enabled = true;
+            grpMailbox.Enabled = true;
             groupBox1.Enabled = true;
 
             if (messages.Count > 0 || downloaded.Count > 0)
@@ -692,12 +692,12 @@ namespace MailboxDownloader
         {
             if (cboImap.Text == "Yahoo Mail (use for Yahoo Mail and Outlook.com)")
             {
-                txtFolder.Text = "imap.mail.yahoo.com";
+                txtServer.Text = "imap.mail.yahoo.com";
                 txtPort.Text = "143";
             }
             else if (cboImap.Text == "AOL Mail")
             {
-                txtFolder.Text = "imap.aol.com";
+                txtServer.Text = "imap.aol.com";
                 txtPort.Text = "993";
             }
             else
@@ -773,7 +773,7 @@ namespace MailboxDownloader
             }
         }
 
-        private void tsmiRegister_Click(object sender, EventArgs e)
+        private void btnRegister_Click(object sender, EventArgs e)
         {
             using (InputDialog re = new InputDialog())
             {
@@ -830,14 +830,14 @@ namespace MailboxDownloader
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.tabcBoxGrid = new System.Windows.Forms.GroupBox();
+            this.grpMailbox = new System.Windows.Forms.GroupBox();
             this.chkSsl = new System.Windows.Forms.CheckBox();
             this.cboImap = new System.Windows.Forms.ComboBox();
             this.lblImap = new System.Windows.Forms.Label();
             this.txtPassword = new System.Windows.Forms.TextBox();
             this.txtUsername = new System.Windows.Forms.TextBox();
             this.txtPort = new System.Windows.Forms.TextBox();
-            this.txtFolder = new System.Windows.Forms.TextBox();
+            this.txtServer = new System.Windows.Forms.TextBox();
             this.lblPassword = new System.Windows.Forms.Label();
             this.lblUsername = new System.Windows.Forms.Label();
             this.lblPort = new System.Windows.Forms.Label();
@@ -852,40 +852,40 @@ namespace MailboxDownloader
             this.cboRange = new System.Windows.Forms.ComboBox();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
-            this.registerToolStripMenuItem = new System.Windows.Forms.Button();
+            this.btnRegister = new System.Windows.Forms.Button();
             this.lnkOngoing = new System.Windows.Forms.LinkLabel();
             this.btnAbort = new System.Windows.Forms.Button();
             this.btnDownload = new System.Windows.Forms.Button();
             this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
             this.btnSearch = new System.Windows.Forms.Button();
             this.btnSettings = new System.Windows.Forms.Button();
-            this.tabcBoxGrid.SuspendLayout();
+            this.grpMailbox.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.SuspendLayout();
             // 
-            // tabcBoxGrid
+            // grpMailbox
             // 
-            this.tabcBoxGrid.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.tabcBoxGrid.Controls.Add(this.chkSsl);
-            this.tabcBoxGrid.Controls.Add(this.btnSettings);
-            this.tabcBoxGrid.Controls.Add(this.cboImap);
-            this.tabcBoxGrid.Controls.Add(this.lblImap);
-            this.tabcBoxGrid.Controls.Add(this.txtPassword);
-            this.tabcBoxGrid.Controls.Add(this.txtUsername);
-            this.tabcBoxGrid.Controls.Add(this.txtPort);
-            this.tabcBoxGrid.Controls.Add(this.txtFolder);
-            this.tabcBoxGrid.Controls.Add(this.lblPassword);
-            this.tabcBoxGrid.Controls.Add(this.lblUsername);
-            this.tabcBoxGrid.Controls.Add(this.lblPort);
-            this.tabcBoxGrid.Controls.Add(this.lblServer);
-            this.tabcBoxGrid.Location = new System.Drawing.Point(12, 12);
-            this.tabcBoxGrid.Name = "tabcBoxGrid";
-            this.tabcBoxGrid.Size = new System.Drawing.Size(708, 102);
-            this.tabcBoxGrid.TabIndex = 0;
-            this.tabcBoxGrid.TabStop = false;
-            this.tabcBoxGrid.Text = "Mailbox";
+            this.grpMailbox.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.grpMailbox.Controls.Add(this.chkSsl);
+            this.grpMailbox.Controls.Add(this.btnSettings);
+            this.grpMailbox.Controls.Add(this.cboImap);
+            this.grpMailbox.Controls.Add(this.lblImap);
+            this.grpMailbox.Controls.Add(this.txtPassword);
+            this.grpMailbox.Controls.Add(this.txtUsername);
+            this.grpMailbox.Controls.Add(this.txtPort);
+            this.grpMailbox.Controls.Add(this.txtServer);
+            this.grpMailbox.Controls.Add(this.lblPassword);
+            this.grpMailbox.Controls.Add(this.lblUsername);
+            this.grpMailbox.Controls.Add(this.lblPort);
+            this.grpMailbox.Controls.Add(this.lblServer);
+            this.grpMailbox.Location = new System.Drawing.Point(12, 12);
+            this.grpMailbox.Name = "grpMailbox";
+            this.grpMailbox.Size = new System.Drawing.Size(708, 102);
+            this.grpMailbox.TabIndex = 0;
+            this.grpMailbox.TabStop = false;
+            this.grpMailbox.Text = "Mailbox";
             // 
             // chkSsl
             // 
@@ -947,12 +947,12 @@ namespace MailboxDownloader
             this.txtPort.Text = "993";
             this.txtPort.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
-            // txtFolder
+            // txtServer
             // 
-            this.txtFolder.Location = new System.Drawing.Point(91, 46);
-            this.txtFolder.Name = "txtFolder";
-            this.txtFolder.Size = new System.Drawing.Size(153, 20);
-            this.txtFolder.TabIndex = 0;
+            this.txtServer.Location = new System.Drawing.Point(91, 46);
+            this.txtServer.Name = "txtServer";
+            this.txtServer.Size = new System.Drawing.Size(153, 20);
+            this.txtServer.TabIndex = 0;
             // 
             // lblPassword
             // 
@@ -1111,18 +1111,18 @@ namespace MailboxDownloader
             this.dataGridView1.Size = new System.Drawing.Size(708, 205);
             this.dataGridView1.TabIndex = 2;
             // 
-            // registerToolStripMenuItem
+            // btnRegister
             // 
-            this.registerToolStripMenuItem.Image = Properties.Resources.Image7;
-            this.registerToolStripMenuItem.Location = new System.Drawing.Point(102, 232);
-            this.registerToolStripMenuItem.Name = "registerToolStripMenuItem";
-            this.registerToolStripMenuItem.Size = new System.Drawing.Size(193, 23);
-            this.registerToolStripMenuItem.TabIndex = 14;
-            this.registerToolStripMenuItem.Text = "Register";
-            this.registerToolStripMenuItem.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.registerToolStripMenuItem.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.registerToolStripMenuItem.UseVisualStyleBackColor = true;
-            this.registerToolStripMenuItem.Click += new System.EventHandler(this.tsmiRegister_Click);
+            this.btnRegister.Image = Properties.Resources.Image7;
+            this.btnRegister.Location = new System.Drawing.Point(102, 232);
+            this.btnRegister.Name = "btnRegister";
+            this.btnRegister.Size = new System.Drawing.Size(193, 23);
+            this.btnRegister.TabIndex = 14;
+            this.btnRegister.Text = "Register";
+            this.btnRegister.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.btnRegister.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.btnRegister.UseVisualStyleBackColor = true;
+            this.btnRegister.Click += new System.EventHandler(this.btnRegister_Click);
             // 
             // lnkOngoing
             // 
@@ -1183,7 +1183,7 @@ namespace MailboxDownloader
             this.btnSearch.Text = "Search";
             this.btnSearch.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.btnSearch.UseVisualStyleBackColor = true;
-            this.btnSearch.Click += new System.EventHandler(this.button1_Click);
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
             // 
             // btnSettings
             // 
@@ -1195,14 +1195,14 @@ namespace MailboxDownloader
             this.btnSettings.Text = "Settings";
             this.btnSettings.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btnSettings.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.btnSettings.Click += new System.EventHandler(this.settingsToolStripMenuItem_Click);
+            this.btnSettings.Click += new System.EventHandler(this.btnSettings_Click);
             // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(730, 503);
-            this.Controls.Add(this.registerToolStripMenuItem);
+            this.Controls.Add(this.btnRegister);
             this.Controls.Add(this.lnkOngoing);
             this.Controls.Add(this.btnAbort);
             this.Controls.Add(this.btnDownload);
@@ -1210,7 +1210,7 @@ namespace MailboxDownloader
             this.Controls.Add(this.statusStrip1);
             this.Controls.Add(this.btnSearch);
             this.Controls.Add(this.groupBox1);
-            this.Controls.Add(this.tabcBoxGrid);
+            this.Controls.Add(this.grpMailbox);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.Name = "Form1";
@@ -1218,8 +1218,8 @@ namespace MailboxDownloader
             this.Text = "MailboxDownloader";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.Load += new System.EventHandler(this.Form1_Load);
-            this.tabcBoxGrid.ResumeLayout(false);
-            this.tabcBoxGrid.PerformLayout();
+            this.grpMailbox.ResumeLayout(false);
+            this.grpMailbox.PerformLayout();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.statusStrip1.ResumeLayout(false);

@@ -88,7 +88,7 @@ namespace MailboxDownloader.Tests
         private void Search(string range, string keywords = "", string by = "", string password = ImapServer.Password, string port = ImapServer.Port)
         {
             Find<ComboBox>("cboImap").Text = "AOL Mail";
-            Find<TextBox>("txtFolder").Text = "127.0.0.1";
+            Find<TextBox>("txtServer").Text = "127.0.0.1";
             Find<TextBox>("txtPort").Text = port;
             Find<CheckBox>("chkSsl").Checked = false;
             Find<TextBox>("txtUsername").Text = ImapServer.User;
@@ -123,7 +123,7 @@ namespace MailboxDownloader.Tests
             Start();
 
             Assert.Equal("MailboxDownloader " + typeof(Form1).Assembly.GetName().Version + " ()", form.Text);
-            Assert.Equal("Register", Find<Button>("registerToolStripMenuItem").Text);
+            Assert.Equal("Register", Find<Button>("btnRegister").Text);
             Assert.Equal(new[] { "Last Year", "invoice", "Subject" },
                 new[] { Find<ComboBox>("cboRange").Text, Find<TextBox>("txtKeywords").Text, Find<ComboBox>("cboKeyword").Text });
             string personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
@@ -141,7 +141,7 @@ namespace MailboxDownloader.Tests
             imap.SelectedItem = "Yahoo Mail (use for Yahoo Mail and Outlook.com)";
             imap.SelectedItem = "AOL Mail";
 
-            Assert.Equal("imap.aol.com", Find<TextBox>("txtFolder").Text);
+            Assert.Equal("imap.aol.com", Find<TextBox>("txtServer").Text);
             Assert.Equal("993", Find<TextBox>("txtPort").Text);
         }
 
@@ -180,12 +180,12 @@ namespace MailboxDownloader.Tests
                 d.SecondInput = "ABCD1-EFGH2-XYZ";
                 Find<Button>(d, "btnOk").PerformClick();
             });
-            Find<Button>("registerToolStripMenuItem").PerformClick();
+            Find<Button>("btnRegister").PerformClick();
 
             Assert.EndsWith("()", form.Text);
             Assert.Equal("", Settings.Default.LicenseName);
             Assert.Equal("", Settings.Default.LicenseKey);
-            Assert.Equal("Register", Find<Button>("registerToolStripMenuItem").Text);
+            Assert.Equal("Register", Find<Button>("btnRegister").Text);
         }
 
         [Fact]
