@@ -14,9 +14,9 @@ namespace MailboxDownloader
         #region Downloading
 
         /// <summary>
-        /// Fetch the INBOX Message by UID and Save Its Attachments, then Record Its Tag
+        /// Fetch the INBOX Message by UID and Save Its Attachments, then Record Its UID
         /// </summary>
-        public static bool DownloadingOnline(string server, string port, string ssl, string user, string password, string uid)
+        public static bool DownloadAttachments(string server, string port, string ssl, string user, string password, string uid)
         {
             using (ImapClient client = new ImapClient())
             {
@@ -31,8 +31,8 @@ namespace MailboxDownloader
                         part.Content.DecodeTo(fs);
                 }
 
-                if (!StringRegistry.Tags.Contains(uid))
-                    StringRegistry.Tags.Add(uid);
+                if (!StringRegistry.DownloadedUids.Contains(uid))
+                    StringRegistry.DownloadedUids.Add(uid);
 
                 client.Disconnect(true);
                 return true;

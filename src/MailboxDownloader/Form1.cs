@@ -322,17 +322,17 @@ namespace MailboxDownloader
             Application.DoEvents();
             Thread.Sleep(250);
 
-            StringRegistry.Prefix = txtUsername.Text;
-            StringRegistry.Tags = new List<string>(); // The Record of This User Only (Read Below if It Exists)
+            StringRegistry.UserName = txtUsername.Text;
+            StringRegistry.DownloadedUids = new List<string>(); // The Record of This User Only (Read Below if It Exists)
 
-            if (!Directory.Exists(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix))
-                Directory.CreateDirectory(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix);
+            if (!Directory.Exists(Properties.Settings.Default.SavePath + "\\" + StringRegistry.UserName))
+                Directory.CreateDirectory(Properties.Settings.Default.SavePath + "\\" + StringRegistry.UserName);
 
-            if (!File.Exists(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix + "\\Downloaded.txt"))
-                CreateRecordFile(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix + "\\Downloaded.txt");
+            if (!File.Exists(Properties.Settings.Default.SavePath + "\\" + StringRegistry.UserName + "\\Downloaded.txt"))
+                CreateRecordFile(Properties.Settings.Default.SavePath + "\\" + StringRegistry.UserName + "\\Downloaded.txt");
             else
-                StringRegistry.Tags = RetrieveDownloadedMessages(Properties.Settings.Default.SavePath + "\\" +
-                    StringRegistry.Prefix + "\\Downloaded.txt");
+                StringRegistry.DownloadedUids = RetrieveDownloadedMessages(Properties.Settings.Default.SavePath + "\\" +
+                    StringRegistry.UserName + "\\Downloaded.txt");
 
             // Save all keywords in properties
             Properties.Settings.Default.TimePeriod = cboRange.Text;
@@ -450,7 +450,7 @@ namespace MailboxDownloader
                         }
 
                         DataGridView1_Setup();
-                        MailService.Logging();
+                        MailService.Logout();
 
                         // Freemium Console Output
                         toolStripStatusLabel1.Text = "Searching mail with given criteria...";
@@ -473,7 +473,7 @@ namespace MailboxDownloader
             Application.DoEvents();
             Thread.Sleep(125);
 
-            WriteRecord(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix + "\\Downloaded.txt");
+            WriteRecord(Properties.Settings.Default.SavePath + "\\" + StringRegistry.UserName + "\\Downloaded.txt");
 
             grpMailbox.Enabled = true;
             groupBox1.Enabled = true;
@@ -532,7 +532,7 @@ namespace MailboxDownloader
                                 string Path = ((Message)dgvr.DataBoundItem).Path;
 
                                 // Call to Downloading Service
-                                if (FileExporter.DownloadingOnline(Path.Split(
+                                if (FileExporter.DownloadAttachments(Path.Split(
                                     new char[] {'|'})[0], Path.Split(new char[] {'|'})[1], Path.Split(new char[] {'|'})[2],
                                     Path.Split(new char[] {'|'})[3], Path.Split(new char[] {'|'})[4], Path.Split(new char[] {'|'})[5]))
                                     countDownloaded++;
@@ -573,7 +573,7 @@ namespace MailboxDownloader
                             try
                             {
                                 // Call to Downloading Service
-                                if (FileExporter.DownloadingOnline(Path.Split(
+                                if (FileExporter.DownloadAttachments(Path.Split(
                                     new char[] {'|'})[0], Path.Split(new char[] {'|'})[1], Path.Split(new char[] {'|'})[2],
                                     Path.Split(new char[] {'|'})[3], Path.Split(new char[] {'|'})[4], Path.Split(new char[] {'|'})[5]))
                                     countDownloaded++;
@@ -588,7 +588,7 @@ namespace MailboxDownloader
                         break;
                 }
             
-                WriteRecord(Properties.Settings.Default.SavePath + "\\" + StringRegistry.Prefix + "\\Downloaded.txt");
+                WriteRecord(Properties.Settings.Default.SavePath + "\\" + StringRegistry.UserName + "\\Downloaded.txt");
 
                 // Freemium Console Output
                 toolStripStatusLabel1.Text = "Downloads have been finished.";
@@ -614,7 +614,7 @@ namespace MailboxDownloader
         private void WriteRecord(string Filepath)
         {
             StreamWriter sw = new StreamWriter(Filepath);
-            foreach (string s in StringRegistry.Tags)
+            foreach (string s in StringRegistry.DownloadedUids)
                 sw.WriteLine(s);
 
             sw.Close();
@@ -766,7 +766,7 @@ namespace MailboxDownloader
                 case "AOL Mail":
                     try
                     {
-                        MailService.Logging(); // Log Out
+                        MailService.Logout(); // Log Out
                     }
                     catch (Exception) { }
                     break;

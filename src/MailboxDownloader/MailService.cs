@@ -30,7 +30,7 @@ namespace MailboxDownloader
         /// </summary>
         public static bool Connect(string host, int portNumber, bool useSsl)
         {
-            Logging();
+            Logout();
 
             server = host;
             port = portNumber.ToString();
@@ -71,7 +71,7 @@ namespace MailboxDownloader
         /// <summary>
         /// Log Out and Disconnect (Harmless when Called Again)
         /// </summary>
-        public static void Logging()
+        public static void Logout()
         {
             if (client == null)
                 return;
@@ -162,7 +162,7 @@ namespace MailboxDownloader
                     Subject = summary.Envelope.Subject,
                     SenderName = sender == null ? "" : (String.IsNullOrEmpty(sender.Name) ? sender.Address : sender.Name),
                     ReceivedDateTimeStr = summary.InternalDate.Value.LocalDateTime.ToString("yyyy-MM-dd HH:mm"),
-                    Downloaded = StringRegistry.Tags.Contains(uid),
+                    Downloaded = StringRegistry.DownloadedUids.Contains(uid),
                     Path = String.Join("|", server, port, ssl, user, password, uid)
                 });
             }

@@ -20,7 +20,7 @@ namespace MailboxDownloader
         public string ReceivedDateTimeStr { get; set; }
 
         /// <summary>
-        /// True when the Message Tag is in StringRegistry.Tags (Attachments Downloaded Before)
+        /// True when the Message UID is in StringRegistry.DownloadedUids (Attachments Downloaded Before)
         /// </summary>
         public bool Downloaded { get; set; }
 

@@ -12,12 +12,12 @@ namespace MailboxDownloader
         /// <summary>
         /// The Mailbox User Name, Names the Record Folder
         /// </summary>
-        public static string Prefix { get; set; } = "";
+        public static string UserName { get; set; } = "";
 
         /// <summary>
-        /// Tags of the Messages Whose Attachments Were Downloaded (Downloaded.txt)
+        /// UIDs of the Messages Whose Attachments Were Downloaded (Downloaded.txt)
         /// </summary>
-        public static List<string> Tags { get; set; } = new List<string>();
+        public static List<string> DownloadedUids { get; set; } = new List<string>();
 
         /// <summary>
         /// Names of the Record Files Found under the Saving Folder

@@ -24,7 +24,7 @@ namespace MailboxDownloader.Tests
             Settings.Default.SavePath = Path.Combine(dir, "records");
             Settings.Default.OutputPath = Path.Combine(dir, "output");
             Settings.Default.Save();
-            StringRegistry.Tags = new List<string>(); // as in a new run of the program
+            StringRegistry.DownloadedUids = new List<string>(); // as in a new run of the program
         }
 
         public void Dispose()
