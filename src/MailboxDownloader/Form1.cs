@@ -1113,7 +1113,7 @@ namespace MailboxDownloader
             // 
             // btnRegister
             // 
-            this.btnRegister.Image = Properties.Resources.Image7;
+            this.btnRegister.Image = Properties.Resources.RegisterImage;
             this.btnRegister.Location = new System.Drawing.Point(102, 232);
             this.btnRegister.Name = "btnRegister";
             this.btnRegister.Size = new System.Drawing.Size(193, 23);

@@ -63,9 +63,9 @@ namespace MailboxDownloader.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap Image7 {
+        internal static System.Drawing.Bitmap RegisterImage {
             get {
-                object obj = ResourceManager.GetObject("Image7", resourceCulture);
+                object obj = ResourceManager.GetObject("RegisterImage", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
