@@ -213,8 +213,7 @@ namespace MailboxDownloader
         /// </summary>
         private void DataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            bool isDownloaded = dataGridView1.Columns[e.ColumnIndex].Name == "Downloaded";
-            if (isDownloaded)
+            if (dataGridView1.Columns[e.ColumnIndex].Name == "Downloaded")
             {
                 if (Convert.ToBoolean(e.Value))
                     e.CellStyle.BackColor = Color.GreenYellow;
@@ -662,9 +661,9 @@ namespace MailboxDownloader
 
             try
             {
-                string[] folders = Directory.GetFiles(folder_path, "Downloaded.txt", SearchOption.AllDirectories);
-                foreach (string folder in folders)
-                    results.Add(Path.GetFileName(folder));
+                string[] files = Directory.GetFiles(folder_path, "Downloaded.txt", SearchOption.AllDirectories);
+                foreach (string file in files)
+                    results.Add(Path.GetFileName(file));
                 return results;
             }
             catch (Exception)
